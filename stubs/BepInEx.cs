@@ -1,0 +1,20 @@
+// Plain stand-in for the BepInEx plugin loader.
+using System;
+using UnityEngine;
+
+namespace BepInEx
+{
+    public abstract class BaseUnityPlugin : MonoBehaviour { }
+
+    public class BepInPlugin : Attribute
+    {
+        public BepInPlugin(string guid, string name, string version) { }
+    }
+
+    public class BepInDependency : Attribute
+    {
+        public enum DependencyFlags { HardDependency }
+
+        public BepInDependency(string guid, DependencyFlags flags) { }
+    }
+}
